@@ -18,7 +18,8 @@ public class CustomString : MonoBehaviour {
 			while (!done) {
 				lastSpace+=1;	// always need to pass at least one to avoid infinite loop
 				lastSpace = final.IndexOf(" ", lastSpace);		// set variable to index of next space
-				done = (final.IndexOf(" ", lastSpace + 1) > lineLength - 1);	//check if extra space goes beyond line
+				int nextSpace = final.IndexOf(" ", lastSpace + 1);		// -1 when no space follows
+				done = (nextSpace > lineLength - 1 || nextSpace < 0);	//check if extra space goes beyond line, or none is left
 				count += 1;
 				if (count > 50) {	// just in case
 					Debug.Log ("loop broken: achievement text");
