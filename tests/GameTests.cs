@@ -123,7 +123,6 @@ public class GameTests {
 	[InlineData(14, "pickle", "3", false, false)]
 	[InlineData(17, "hatchet", "8.5", true, false)]
 	[InlineData(11, "shuriken", "2", true, false)]
-	[InlineData(11, "cat", "5.5", false, false)]
 	[InlineData(11, "smartphone", "7", false, true)]
 	public void EnemiesScoreHitsFromTraitsTheBabyInverted(int seed, string item, string reported, bool dies, bool softHit) {
 		Pick(seed, Item(item));

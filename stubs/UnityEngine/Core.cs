@@ -35,8 +35,10 @@ namespace UnityEngine {
 
 		public static Object Instantiate(Object original) {
 			GameObject copy = null;
-			Engine.Build(() => copy = Engine.Copy((GameObject)original, null));
-			copy.name += "(Clone)";
+			Engine.Build(() => {
+				copy = Engine.Copy((GameObject)original, null);
+				copy.name += "(Clone)";
+			});
 			return copy;
 		}
 	}

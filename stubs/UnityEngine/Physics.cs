@@ -131,7 +131,7 @@ namespace UnityEngine {
 			mousePosition = new Vector3(0, 0, 0);
 			touches = new Touch[0];
 			held = new bool[2];
-			Frame();
+			was = new bool[2];
 		}
 	}
 }
