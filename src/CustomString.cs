@@ -10,7 +10,7 @@ public class CustomString : MonoBehaviour {
 	public static string AddCarriageReturns(string original, int lineLength) {
 		string final = original;
 
-		if (final.Length > lineLength) {		
+		if (final.Length > lineLength && final.IndexOf(" ", 1) > 0) {		// a text with no space to break at stays whole
 			int count = 0;
 			int lastSpace = 0;
 			bool done = false;
@@ -28,6 +28,7 @@ public class CustomString : MonoBehaviour {
 			}
 		
 			final = final.Insert(lastSpace + 1, "\n");		// from start of last checked word
+			final = final.Remove(lastSpace + 2) + AddCarriageReturns(final.Substring(lastSpace + 2), lineLength);	// then break the rest the same way
 		}
 		
 		return final;

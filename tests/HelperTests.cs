@@ -28,6 +28,8 @@ public class HelperTests {
 		Assert.Equal("hello \nworld", CustomString.AddCarriageReturns("hello world", 8));
 		Assert.Equal("one two \nthree four", CustomString.AddCarriageReturns("one two three four", 10));
 		Assert.Equal("short", CustomString.AddCarriageReturns("short", 8));
+		Assert.Equal("one two \nthree \nfour five \nsix", CustomString.AddCarriageReturns("one two three four five six", 10));
+		Assert.Equal("abcdefghij", CustomString.AddCarriageReturns("abcdefghij", 8));
 		Assert.DoesNotContain("loop broken", console.ToString());
 	}
 
