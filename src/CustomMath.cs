@@ -18,7 +18,7 @@ public class CustomMath {
 		if (angle < 0) {
 			return 360f - Mathf.Abs (angle);
 		} else if (angle > 360) {
-			return angle -= 360;
+			return angle - 360;
 		} else {
 			return angle;
 		}
